@@ -87,9 +87,8 @@ public class BoutiqueObject
                     float scr = default(float);
                     scr = Mathf.Lerp(scrollVelocity, 0, ctd);
                     scrollPosition.y += scr * Time.deltaTime;
-                    // Compares the fraction with the duration, so with 0.5 the glide stops once
-                    // ctd reaches 0.5, i.e. after 0.25 s.
-                    if (ctd >= inertiaDuration) scrollVelocity = 0;
+                    // The glide stops once the whole inertiaDuration has gone by.
+                    if (ctd >= 1) scrollVelocity = 0;
                 }
             }
             else if (touch.phase == TouchPhase.Began)

@@ -45,7 +45,7 @@ public class GamePieceJS : MonoBehaviour
 
     public virtual void SetGameboard(GameBoardJS gameBoard)
     {
-        this.gameBoard = gameBoard;
+        gameboard = gameBoard;
     }
 	
 	public virtual void SetPosition(Array arr)

@@ -35,12 +35,12 @@ public class MainMenuGui : MonoBehaviour
 
     public virtual void newPosX(int newValue) => positionX = newValue;
     /// <summary>
-    /// Called when the slide-out ends, so the options screen appears only after the main buttons
-    /// have left.
+    /// Called when the slide-out ends, so the other screen (options from the main menu, the main menu
+    /// from options) appears only after the current buttons have left.
     /// </summary>
     public virtual void OnComplete()
     {
-        ChangeState(2);
+        ChangeState(state == 2 ? 1 : 2);
     }
     public virtual void Start()
     {
@@ -96,7 +96,7 @@ public class MainMenuGui : MonoBehaviour
         Hashtable options = new Hashtable();
         options.Add("from", 1024);
         options.Add("to", 800);
-        options.Add("time", 0.6f);
+        options.Add("time", banimation ? 0.6f : 0);
         options.Add("easetype", "easeOutBounce");
         options.Add("onupdatetarget", this.gameObject);
         options.Add("onupdate", "newPosX");
@@ -107,7 +107,7 @@ public class MainMenuGui : MonoBehaviour
         Hashtable options = new Hashtable();
         options.Add("from", 800);
         options.Add("to", 1024);
-        options.Add("time", 0.6f);
+        options.Add("time", banimation ? 0.6f : 0);
         options.Add("easetype", "easeOutBounce");
         options.Add("oncomplete", "OnComplete");
         options.Add("onupdatetarget", this.gameObject);
@@ -120,7 +120,7 @@ public class MainMenuGui : MonoBehaviour
         // Button x follows positionX, so every button rides the slide animation.
         if (GUI.Button(new Rect(positionX, 280, 175, 55), tm.GetText("sologame")))
         {
-            audio.PlayOneShot(BTSound);
+            if (bsound) audio.PlayOneShot(BTSound);
             Lib.test();
             multiplayer = false;
             Debug.Log("fin menu");
@@ -130,18 +130,22 @@ public class MainMenuGui : MonoBehaviour
 
         if (GUI.Button(new Rect(positionX, 350, 175, 55), tm.GetText("multiplayer")))
         {
-            audio.PlayOneShot(BTSound);
+            if (bsound) audio.PlayOneShot(BTSound);
             multiplayer = true;
             Application.LoadLevel("JS");
         }
 
         if (GUI.Button(new Rect(positionX, 420, 175, 55), tm.GetText("options")))
         {
-            audio.PlayOneShot(BTSound);
+            if (bsound) audio.PlayOneShot(BTSound);
             ChangeStateout();
         }
 
-        if (GUI.Button(new Rect(positionX, 490, 175, 55), tm.GetText("quit"))) audio.PlayOneShot(BTSound);
+        if (GUI.Button(new Rect(positionX, 490, 175, 55), tm.GetText("quit")))
+        {
+            if (bsound) audio.PlayOneShot(BTSound);
+            Application.Quit();
+        }
     }
 
     public virtual void MenuOptions()
@@ -152,24 +156,28 @@ public class MainMenuGui : MonoBehaviour
 
         if (GUI.Button(new Rect(centre, 280, 80, 55), "<"))
         {
+            banimation = !banimation;
         }
 
-        GUI.Label(new Rect(centre + 90, 280, 120, 55), tm.GetText("yes"));
+        GUI.Label(new Rect(centre + 90, 280, 120, 55), tm.GetText(banimation ? "yes" : "no"));
 
         if (GUI.Button(new Rect(centre + 220, 280, 80, 55), ">"))
         {
+            banimation = !banimation;
         }
 
         GUI.Label(new Rect(centre - 150, 350, 140, 55), tm.GetText("sounds"));
 
         if (GUI.Button(new Rect(centre, 350, 80, 55), "<"))
         {
+            bsound = !bsound;
         }
 
-        GUI.Label(new Rect(centre + 90, 350, 120, 55), tm.GetText("yes"));
+        GUI.Label(new Rect(centre + 90, 350, 120, 55), tm.GetText(bsound ? "yes" : "no"));
 
         if (GUI.Button(new Rect(centre + 220, 350, 80, 55), ">"))
         {
+            bsound = !bsound;
         }
 
         GUI.Label(new Rect(centre - 150, 420, 140, 55), tm.GetText("lang"));
@@ -191,11 +199,9 @@ public class MainMenuGui : MonoBehaviour
 
         if (GUI.Button(new Rect(centre + 90, 490, 175, 55), tm.GetText("return")))
         {
-            audio.PlayOneShot(BTSound);
-            // The slide-out ends in ChangeState(2) through OnComplete, and the direct
-            // ChangeState(1) starts a slide-in; both tweens drive positionX together.
+            if (bsound) audio.PlayOneShot(BTSound);
+            // The slide-out ends in ChangeState(1) through OnComplete.
             ChangeStateout();
-            ChangeState(1);
         }
     }
 

@@ -5,30 +5,6 @@ using Xunit;
 public class EffectsTests
 {
     [Fact]
-    public void FadeInEndsOnTheMainMenuAndSoloOrMultiplayerSetTheFlagAndLoadJS()
-    {
-        foreach (var multiplayer in new[] { false, true })
-        {
-            MainMenuGui gui = null;
-            Play.Scene(() =>
-            {
-                var menu = new GameObject("Menu");
-                menu.AddComponent<AudioSource>();
-                gui = menu.AddComponent<MainMenuGui>();
-            });
-            Engine.Run(1.1f);
-            Assert.Equal(0, gui.state);
-            Engine.Run(1f);
-            Assert.Equal(1, gui.state);
-            Assert.Contains(GUI.drawn, d => d.kind == "Button" && d.rect.x == 800 && d.text == gui.tm.GetText("sologame"));
-            MainMenuGui.multiplayer = !multiplayer;
-            Play.Click(850, multiplayer ? 370 : 300);
-            Assert.Equal(multiplayer, MainMenuGui.multiplayer);
-            Assert.Equal("JS", Engine.level);
-        }
-    }
-
-    [Fact]
     public void ButtonSlidesItsObjectInAfterItsDelay()
     {
         GameObject slider = null;

@@ -56,7 +56,8 @@ public class GameTests
     [Fact]
     public void ClickOnAPieceMovesBoat1ThereAndRecordsTheCell()
     {
-        var board = Play.Board(0, false);
+        // The click lands in the frame that lays out the board.
+        var board = Play.Board(0, false, 0);
         Play.Click(112 + 50 * 3, 500 - 50 * 5);
         Assert.Equal(new Vector3(-5, 0.5f, 1), GameObject.Find("boat1").transform.position);
         Assert.Equal((3, 5), (board.boat.posx, board.boat.posy));
@@ -101,5 +102,22 @@ public class GameTests
         Assert.Equal(20, shop.scrollPosition.y);
         Engine.Run(0.1f);
         Assert.True(shop.scrollPosition.y > 100);
+    }
+
+    [Fact]
+    public void ShopGlideSlowsToRestOverTheWholeInertiaDuration()
+    {
+        var shop = Play.Board(0, false).boutique;
+        Play.Touch(700, 300, TouchPhase.Began);
+        Play.Touch(700, 280, TouchPhase.Moved, 20);
+        Play.Touch(700, 260, TouchPhase.Ended, 20);
+        Engine.Run(0.4f);
+        var late = shop.scrollPosition.y;
+        Engine.Run(0.06f);
+        Assert.True(shop.scrollPosition.y > late);
+        Engine.Run(0.06f);
+        var rest = shop.scrollPosition.y;
+        Engine.Run(0.2f);
+        Assert.Equal(rest, shop.scrollPosition.y);
     }
 }

@@ -17,6 +17,19 @@ static class Play
         Engine.Begin("Test");
     }
 
+    public static MainMenuGui Menu()
+    {
+        MainMenuGui gui = null;
+        Scene(() =>
+        {
+            var menu = new GameObject("Menu");
+            menu.AddComponent<AudioSource>();
+            gui = menu.AddComponent<MainMenuGui>();
+            gui.BTSound = new AudioClip { name = "click" };
+        });
+        return gui;
+    }
+
     /// <summary>A top-down camera: world (x, z) is at pixel (512 + 50x, 300 - 50z).</summary>
     public static GameObject Thing(string name, float x, float z)
     {
@@ -57,7 +70,7 @@ static class Play
     }
 
     /// <summary>Scene "JS" with the board at (-8, -4): cell (i, j) at pixel (112 + 50i, 500 - 50j).</summary>
-    public static GameBoardJS Board(int state, bool multiplayer)
+    public static GameBoardJS Board(int state, bool multiplayer, float seconds = 0.04f)
     {
         GameBoardJS board = null;
         MainMenuGui.multiplayer = multiplayer;
@@ -75,7 +88,7 @@ static class Play
             board.gamePiece = piece;
             board.touchzone = 575;
         });
-        Engine.Run(0.04f);
+        Engine.Run(seconds);
         return board;
     }
 }
