@@ -30,7 +30,6 @@ static class Play
         return gui;
     }
 
-    /// <summary>A top-down camera: world (x, z) is at pixel (512 + 50x, 300 - 50z).</summary>
     public static GameObject Thing(string name, float x, float z)
     {
         var o = new GameObject(name);
@@ -38,6 +37,7 @@ static class Play
         return o;
     }
 
+    /// <summary>A top-down camera: world (x, z) is at pixel (512 + 50x, 300 - 50z).</summary>
     public static void Camera() => new GameObject("Camera").AddComponent<UnityEngine.Camera>().transform.position = new Vector3(0, 20, 0);
 
     public static void Click(float x, float y)
