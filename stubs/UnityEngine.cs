@@ -98,7 +98,7 @@ public struct Matrix4x4
     private Quaternion r;
     public static readonly Matrix4x4 identity = TRS(Vector3.zero, Quaternion.identity, Vector3.one);
     public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) => new Matrix4x4 { t = pos, r = q, s = s };
-    public Vector3 MultiplyPoint(Vector3 p) => t + r * new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
+    private Vector3 MultiplyPoint(Vector3 p) => t + r * new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
     internal Rect Apply(Rect rect)
     {
         var corner = MultiplyPoint(new Vector3(rect.x, rect.y, 0));
@@ -112,7 +112,6 @@ public static class Mathf
     public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
     public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static int Min(int a, int b) => Math.Min(a, b);
-    public static float Min(float a, float b) => Math.Min(a, b);
 }
 
 public static class Random
