@@ -157,10 +157,10 @@ public class BoutiqueObject
         y += scrollPosition.y;
         y -= windowMargin.y;
         y -= listMargin.y;
-        var rowIndex = (int)(y / rowSize.y);
-        // Capped at numRows but not floored at zero, so a touch above the list gives 0 or a
-        // negative row.
-        rowIndex = Mathf.Min(rowIndex, numRows);
+        var rowIndex = (int)Mathf.Floor(y / rowSize.y);
+        // Capped at the last row but not floored at zero, so a touch above the list gives a
+        // negative row, which selects nothing.
+        rowIndex = Mathf.Min(rowIndex, numRows - 1);
         return rowIndex;
     }
 }

@@ -89,7 +89,7 @@ public class GamePieceJS : MonoBehaviour
 									//following code section allows you to move piece by clicking on it but only if state = 2 or 4
 									
 									
-								   if(b.state == 2 || b.state == 4) moveboat();
+								   if((b.state == 2 || b.state == 4) && Input.GetTouch(0).phase == TouchPhase.Began) moveboat();
 								   
 								}
 								else
@@ -128,9 +128,8 @@ public class GamePieceJS : MonoBehaviour
     {
 		
 		
-		// Mouse clicks move the boat in any board state, unlike touches, which require state 2 or
-		// 4.
-		moveboat();
+		// Mouse clicks, like touches, move the boat only in state 2 or 4.
+		if(gameboard.state == 2 || gameboard.state == 4) moveboat();
 		
     }
 

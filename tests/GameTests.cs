@@ -57,20 +57,22 @@ public class GameTests
     public void ClickOnAPieceMovesBoat1ThereAndRecordsTheCell()
     {
         // The click lands in the frame that lays out the board.
-        var board = Play.Board(0, false, 0);
+        var board = Play.Board(2, false, 0);
         Play.Click(112 + 50 * 3, 500 - 50 * 5);
         Assert.Equal(new Vector3(-5, 0.5f, 1), GameObject.Find("boat1").transform.position);
         Assert.Equal((3, 5), (board.boat.posx, board.boat.posy));
     }
 
     [Fact]
-    public void TouchOnAPieceMovesBoat1InState2AndNotInState0()
+    public void TouchOrClickOnAPieceMovesBoat1InState2AndNotInState0()
     {
         foreach (var state in new[] { 0, 2 })
         {
             Play.Board(state, false);
             Play.Touch(112, 500, TouchPhase.Began);
             Assert.Equal(state == 2, GameObject.Find("boat1").transform.position == new Vector3(-8, 0.5f, -4));
+            Play.Click(162, 500);
+            Assert.Equal(state == 2, GameObject.Find("boat1").transform.position == new Vector3(-7, 0.5f, -4));
         }
     }
 
