@@ -10,7 +10,6 @@ public class GamePieceJS : MonoBehaviour
 	private Vector3 currentPosition;
 	private Vector3 boatPosition;
 	
-	private GameBoardJS gameBoard;
     private bool isActive;
 	
 	private GUIText guiTextInstance;
@@ -82,14 +81,11 @@ public class GamePieceJS : MonoBehaviour
 								if (hit.transform.position == transform.position)
 								{
 									
-									var myGameBoard = GameObject.Find("GameBoard");
-										var b = (GameBoardJS)myGameBoard.GetComponent("GameBoardJS");
-										
-									Debug.Log("state piece:"+b.state);
+									Debug.Log("state piece:"+gameboard.state);
 									//following code section allows you to move piece by clicking on it but only if state = 2 or 4
 									
 									
-								   if((b.state == 2 || b.state == 4) && Input.GetTouch(0).phase == TouchPhase.Began) moveboat();
+								   if((gameboard.state == 2 || gameboard.state == 4) && Input.GetTouch(0).phase == TouchPhase.Began) moveboat();
 								   
 								}
 								else
@@ -138,10 +134,7 @@ public virtual void moveboat(){
 	
 
 		
-			var myGameBoard = GameObject.Find("GameBoard");
-				var b = (GameBoardJS)myGameBoard.GetComponent("GameBoardJS");
-										
-				Debug.Log("state moveboat:"+b.state);
+				Debug.Log("state moveboat:"+gameboard.state);
 		
 		Array arr = new Array();
 		arr.push(transform.position.x);
