@@ -120,8 +120,8 @@ public class AIObject
             do
             {
                 // Integer Random.Range excludes the upper bound, so each index is 0..8.
-                yy = (int)Mathf.Floor(Random.Range(0, 9));
-                sx = (int)Mathf.Floor(Random.Range(0, 9));
+                yy = Random.Range(0, 9);
+                sx = Random.Range(0, 9);
                 if (grid[sx, yy] == 0) gotpass = true;
             }
             while (gotpass == false);
@@ -149,13 +149,13 @@ public class AIObject
         int iorient = default(int);
         do
         {
-            iorient = (int)Mathf.Floor(Random.Range(0, 2));
+            iorient = Random.Range(0, 2);
             if (iorient == 0)
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 9));
+                rslot = Random.Range(0, 9);
                 // Orientation 0 runs from yslot down to yslot-4, so yslot starts at 6 or more to
                 // stay on the board; the other ships use the same rule with their length.
-                yslot = (int)Mathf.Floor(Random.Range(6, 9));
+                yslot = Random.Range(6, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 5, grid);
                 if (gotpos)
                 {
@@ -172,8 +172,8 @@ public class AIObject
             else
             {
                 // Orientation 1 runs from rslot to rslot+4, so rslot ends at 3 or less.
-                rslot = (int)Mathf.Floor(Random.Range(0, 4));
-                yslot = (int)Mathf.Floor(Random.Range(0, 9));
+                rslot = Random.Range(0, 4);
+                yslot = Random.Range(0, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 5, grid);
                 if (gotpos)
                 {
@@ -193,11 +193,11 @@ public class AIObject
         // fuller board is left for the smaller ships.
         do
         {
-            iorient = (int)Mathf.Floor(Random.Range(0, 2));
+            iorient = Random.Range(0, 2);
             if (iorient == 0)
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 9));
-                yslot = (int)Mathf.Floor(Random.Range(5, 9));
+                rslot = Random.Range(0, 9);
+                yslot = Random.Range(5, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 4, grid);
                 if (gotpos)
                 {
@@ -212,8 +212,8 @@ public class AIObject
             }
             else
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 5));
-                yslot = (int)Mathf.Floor(Random.Range(0, 9));
+                rslot = Random.Range(0, 5);
+                yslot = Random.Range(0, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 4, grid);
                 if (gotpos)
                 {
@@ -230,11 +230,11 @@ public class AIObject
         while (gotpos == false);
         do
         {
-            iorient = (int)Mathf.Floor(Random.Range(0, 2));
+            iorient = Random.Range(0, 2);
             if (iorient == 0)
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 9));
-                yslot = (int)Mathf.Floor(Random.Range(4, 9));
+                rslot = Random.Range(0, 9);
+                yslot = Random.Range(4, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 3, grid);
                 if (gotpos)
                 {
@@ -248,8 +248,8 @@ public class AIObject
             }
             else
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 6));
-                yslot = (int)Mathf.Floor(Random.Range(0, 9));
+                rslot = Random.Range(0, 6);
+                yslot = Random.Range(0, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 3, grid);
                 if (gotpos)
                 {
@@ -265,11 +265,11 @@ public class AIObject
         while (gotpos == false);
         do
         {
-            iorient = (int)Mathf.Floor(Random.Range(0, 2));
+            iorient = Random.Range(0, 2);
             if (iorient == 0)
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 9));
-                yslot = (int)Mathf.Floor(Random.Range(3, 9));
+                rslot = Random.Range(0, 9);
+                yslot = Random.Range(3, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 2, grid);
                 if (gotpos)
                 {
@@ -282,8 +282,8 @@ public class AIObject
             }
             else
             {
-                rslot = (int)Mathf.Floor(Random.Range(0, 7));
-                yslot = (int)Mathf.Floor(Random.Range(0, 9));
+                rslot = Random.Range(0, 7);
+                yslot = Random.Range(0, 9);
                 gotpos = PlaceShip(iorient, rslot, yslot, 2, grid);
                 if (gotpos)
                 {
@@ -299,8 +299,8 @@ public class AIObject
         // The length-1 ship always uses orientation 0, which needs no room beyond its own cell.
         do
         {
-            rslot = (int)Mathf.Floor(Random.Range(0, 9));
-            yslot = (int)Mathf.Floor(Random.Range(0, 9));
+            rslot = Random.Range(0, 9);
+            yslot = Random.Range(0, 9);
             gotpos = PlaceShip(0, rslot, yslot, 1, grid);
             if (gotpos)
             {

@@ -21,8 +21,7 @@ public class ActionButton : MonoBehaviour
     {
         print("toucheeeeeeeeeeeeee");
         Debug.Log("eeee");
-        var go = onePlayerButton;
-        var options = (Hashtable)new Boo.Lang.Hash(){
+        var options = new Boo.Lang.Hash(){
             {
                 "y",
                 -0.5f
@@ -32,7 +31,7 @@ public class ActionButton : MonoBehaviour
                 1.4f
             }
         };
-        iTween.MoveFrom(go, options);
+        iTween.MoveFrom(onePlayerButton, options);
     }
 
     public virtual void OnMouseEnter() => print("entrerrrrr");

@@ -78,15 +78,10 @@ public class BoutiqueObject
                 selected = -1;
                 if (scrollVelocity != 0)
                 {
-                    float ctd = default(float);
-                    ctd = Time.time;
                     // ctd is the fraction of inertiaDuration elapsed since release; e.g. 0.25 s
                     // later with duration 0.5 gives 0.5, half the release speed.
-                    ctd -= timeTouchPhaseEnded;
-                    ctd /= inertiaDuration;
-                    float scr = default(float);
-                    scr = Mathf.Lerp(scrollVelocity, 0, ctd);
-                    scrollPosition.y += scr * Time.deltaTime;
+                    var ctd = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
+                    scrollPosition.y += Mathf.Lerp(scrollVelocity, 0, ctd) * Time.deltaTime;
                     // The glide stops once the whole inertiaDuration has gone by.
                     if (ctd >= 1) scrollVelocity = 0;
                 }

@@ -73,8 +73,7 @@ public class MainMenuGui : MonoBehaviour
         var scaley = Sheight / native_height;
         GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scalex, scaley, 1));
         GUI.skin = newSkin;
-        var switchExpr = state;
-        switch (switchExpr)
+        switch (state)
         {
             case 1:
                 GUI.DrawTexture(new Rect(192, 10, 640, 311), logo, ScaleMode.ScaleToFit, true, 0);
