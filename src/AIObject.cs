@@ -120,8 +120,8 @@ public class AIObject
             do
             {
                 // Integer Random.Range excludes the upper bound, so each index is 0..8.
-                yy = Random.Range(0, 9);
-                sx = Random.Range(0, 9);
+                yy = Random.Range(0, len);
+                sx = Random.Range(0, col);
                 if (grid[sx, yy] == 0) gotpass = true;
             }
             while (gotpass == false);

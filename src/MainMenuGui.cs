@@ -214,6 +214,6 @@ public class MainMenuGui : MonoBehaviour
         guiColor.a = alpha;
         GUI.color = guiColor;
         GUI.depth = drawDepth;
-        GUI.DrawTexture(new Rect(0, 0, 1024, 600), fadeOutTexture);
+        GUI.DrawTexture(new Rect(0, 0, native_width, native_height), fadeOutTexture);
     }
 }
